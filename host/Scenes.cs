@@ -1,0 +1,3 @@
+public static class MenuScene { public static void Build() { } }
+public static class AtmScene { public static void Build() { } }
+public static class BankScene { public static void Build() { } }

@@ -1,0 +1,6 @@
+using Xunit;
+public class SmokeTest : GameTest
+{
+    [Fact]
+    public void Starts() { Start(); Play("wait 1", "look"); }
+}
