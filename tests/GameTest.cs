@@ -39,6 +39,13 @@ public abstract class GameTest : IDisposable
         return output.ToString();
     }
 
+    /// <summary>Starts at the menu with the given saved ints, then loads a level scene as a level stone would.</summary>
+    protected void StartScene(int scene, params object[] prefs)
+    {
+        Start(prefs);
+        Play(() => { Application.LoadLevel(scene); Engine.Frame(Game.FrameTime); });
+    }
+
     protected static GameObject Find(string name) => Game.Find(name);
 
     protected static T Get<T>(string name) where T : class => Game.Find(name)?.GetComponent<T>();
