@@ -46,6 +46,9 @@ public abstract class GameTest : IDisposable
         Play(() => { Application.LoadLevel(scene); Engine.Frame(Game.FrameTime); });
     }
 
+    /// <summary>The first live script of this type, shown or hidden.</summary>
+    protected static T Script<T>() where T : class => System.Linq.Enumerable.FirstOrDefault(System.Linq.Enumerable.SelectMany(Engine.AllObjects(), o => o.GetComponents<T>()));
+
     protected static GameObject Find(string name) => Game.Find(name);
 
     protected static T Get<T>(string name) where T : class => Game.Find(name)?.GetComponent<T>();
