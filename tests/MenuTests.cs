@@ -51,7 +51,7 @@ public class MenuTests : GameTest
     {
         Start();
         Play("tap Settings", "wait 0.5", "tap About", "wait 0.5");
-        Assert.Equal(Vector3.zero, Find("AboutDialogue").transform.position);
+        Assert.Equal(Find("DialogueOnScreen").transform.position, Find("AboutDialogue").transform.position);
         Assert.Contains("Open URL: https://example.com/more-games", Play("tap Link"));
         Play("tap CloseAbout", "wait 0.5");
         Assert.False(Visible("AboutDialogue"));
@@ -67,7 +67,7 @@ public class MenuTests : GameTest
     {
         Start();
         Play("escape", "wait 0.5");
-        Assert.Equal(Vector3.zero, Find("ExitDialogue").transform.position);
+        Assert.Equal(Find("DialogueOnScreen").transform.position, Find("ExitDialogue").transform.position);
         Play("tap PlayOn", "wait 0.5");
         Assert.False(Visible("ExitDialogue"));
         Play("escape", "wait 0.5");
@@ -96,7 +96,7 @@ public class MenuTests : GameTest
             Play("tap Home", "wait 1.5", "tap Play");
         }
         Play("wait 0.5");
-        Assert.Equal(Vector3.zero, Find("ShopDialogue").transform.position);
+        Assert.Equal(Find("DialogueOnScreen").transform.position, Find("ShopDialogue").transform.position);
     }
 
     [Fact]
