@@ -61,6 +61,10 @@ public static class Game
     public static GameObject Find(string name)
     {
         var found = Visible().Where(o => o.name == name || Path(o).EndsWith("/" + name)).ToList();
+        // NAME#k: the k-th visible object named NAME, as look prints siblings that share a path.
+        int cut = name.LastIndexOf('#');
+        if (found.Count == 0 && cut > 0 && int.TryParse(name.Substring(cut + 1), out int k))
+            return Visible().Where(o => o.name == name.Substring(0, cut)).ElementAtOrDefault(k - 1);
         return found.FirstOrDefault(Clickable) ?? found.FirstOrDefault();
     }
 
@@ -132,7 +136,9 @@ public static class Game
             bool shown = text != null && text.enabled || image != null && image.enabled;
             if (!shown && o.GetComponent<Button>() == null) continue;
             string label = o.name;
-            for (GameObject p = o; visible.Count(v => v.name == label || Path(v).EndsWith("/" + label)) > 1 && p.transform.parent != null;)
+            var twins = visible.Where(v => v.name == o.name).ToList();
+            if (twins.Count(v => Path(v) == Path(o)) > 1) label += "#" + (twins.IndexOf(o) + 1);
+            else for (GameObject p = o; visible.Count(v => v.name == label || Path(v).EndsWith("/" + label)) > 1 && p.transform.parent != null;)
             {
                 p = p.transform.parent.gameObject;
                 label = p.name + "/" + label;
