@@ -173,13 +173,8 @@ public static class BankScene
         currency.recieveCurrency = new RecieveCurrency[7];
         for (int i = 0; i < 7; i++)
         {
-            DragCurrency note = currency.dragCurrency[i] = Add<DragCurrency>(Solid("Cash" + NoteValues[i], drawer, 60 * i - 180));
+            DragCurrency note = currency.dragCurrency[i] = Cash(Solid("Cash" + NoteValues[i], drawer, 60 * i - 180), gm, cam, drag, drawer, Obj("Cash" + NoteValues[i] + "Home", drawer, 60 * i - 180));
             note.GetComponent<Image>().color = new Color(1, 1, 1, 0);
-            note.gameManager = gm;
-            note.mainCamera = cam;
-            note.parent = drag;
-            note.oldParent = drawer;
-            note.basePosition = Obj("Cash" + NoteValues[i] + "Home", drawer, 60 * i - 180);
             note.currencyValue = NoteValues[i];
             note.hight = 60;
             note.width = 30;
@@ -188,14 +183,9 @@ public static class BankScene
         }
         gm.currencyOfCustomerPosition = new[] { Obj("BundleFrom", counter, 0, 200), Obj("BundleTo", counter, -200, 0) };
         gm.currencyOfCustomer = Solid("Bundle", counter, -200, 0, false);
-        DragCurrency bundle = Add<DragCurrency>(gm.currencyOfCustomer);
+        DragCurrency bundle = Cash(gm.currencyOfCustomer, gm, cam, drag, counter, gm.currencyOfCustomerPosition[1]);
         bundle.isGaddi = true;
         bundle.isMoveAble = true;
-        bundle.gameManager = gm;
-        bundle.mainCamera = cam;
-        bundle.parent = drag;
-        bundle.oldParent = counter;
-        bundle.basePosition = gm.currencyOfCustomerPosition[1];
         gm.recieveCurrencyFromCustomer = Add<RecieveCurrenceyFromCustomer>(Obj("CashFromCustomer", counter));
         gm.recieveCurrencyFromCustomer.gameManager = gm;
 
@@ -336,6 +326,18 @@ public static class BankScene
         tutorial.hand = Img("Hand", tutorial.gameObject, 0, 0, false).gameObject;
         tutorial.dummy = Obj("Dummy", tutorial.gameObject);
         tutorial.handsImages = Arts("HandOpen", "HandPress");
+    }
+
+    /// <summary>A draggable note or bundle (DragCurrency) that flies back to basePosition when dropped.</summary>
+    static DragCurrency Cash(GameObject o, GameManager gm, Camera cam, GameObject drag, GameObject oldParent, GameObject basePosition)
+    {
+        DragCurrency cash = Add<DragCurrency>(o);
+        cash.gameManager = gm;
+        cash.mainCamera = cam;
+        cash.parent = drag;
+        cash.oldParent = oldParent;
+        cash.basePosition = basePosition;
+        return cash;
     }
 
     /// <summary>A draggable card or receipt (Recipt), hidden until the game shows it.</summary>
