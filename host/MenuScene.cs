@@ -71,7 +71,7 @@ public static class MenuScene
     static GameObject Dialogue(string name, GameObject canvas) =>
         Img(name + "Dialogue", Obj(name + "Panel", canvas, active: false), 0, 1200).gameObject;
 
-    /// <summary>A level stone; the ATM level has four customers, three to serve, in 180 s.</summary>
+    /// <summary>A level stone; the ATM level has four customers, three to serve, in 120 s.</summary>
     static Level Stone(LevelManager levelManager, int number, int customers, int order, bool atm)
     {
         Button button = Btn("Level" + number, levelManager.gameObject, null, -300 + 200 * (number - 1));
@@ -85,7 +85,7 @@ public static class MenuScene
         if (atm)
         {
             level.targetCustomer = 3;
-            level.levelTime = 180;
+            level.levelTime = 120;
             level.timeOfCustomer = 60;
         }
         level.text = Label("Number" + number, button.gameObject).gameObject;

@@ -221,8 +221,8 @@ public class GameComplete : MonoBehaviour
 	{		
 		ConsoliGSSUtills.logScreen("Level Skiped WatchVideo Button Clicked");
 		SoundManager.instance.buttonsSound(1.0f);
-		ConsoliGSSUtills.showRewardedVideo ();
 		isLevelFailed = 1;
+		ConsoliGSSUtills.showRewardedVideo ();
 	}
 
 	public void commonThings (string text)
@@ -245,6 +245,9 @@ public class GameComplete : MonoBehaviour
 			SoundManager.instance.coinsCountSound (1.0f);
 			Debug.Log (coins + " are total coins");
 			PlayerPrefs.SetInt (GameConstants.totalCoins, coins);
+		}
+		if (isLevelFailed == 1) {
+			clickOnNext ();
 		}
 	}
 }

@@ -249,6 +249,18 @@ public class BankTests : BankGame
     }
 
     [Fact]
+    public void FailedLevelSkippedAfterVideoUnlocksNextLevel()
+    {
+        Level(1);
+        Play("tap Play");
+        Lobby(2);
+        Until(() => Visible("LevelFailed"), 200);
+        Play("tap SkipLevel", "wait 1");
+        Assert.Equal(1, Pref("LevelNumber2"));
+        Assert.Equal("UnlockLevelStone", Get<Image>("Level2").sprite.name);
+    }
+
+    [Fact]
     public void B10_PauseFreezesResumeReleasesReplayAndHome()
     {
         Level(1);

@@ -118,7 +118,7 @@ public class MenuTests : GameTest
         Start(GameConstants.levelNumber + 4, 1);
         Play("wait 1.5", "tap Play", "tap Level4", "wait 4");
         Assert.Equal(3, PlayerPrefs.GetInt(GameConstants.selectedLevelNumber, -1));
-        Assert.Equal(180, PlayerPrefs.GetInt(GameConstants.selectedLevelTime));
+        Assert.Equal(120, PlayerPrefs.GetInt(GameConstants.selectedLevelTime));
         Assert.NotNull(Script<ATMGameManager>());
     }
 
