@@ -74,9 +74,7 @@ public class ATMBillPayment : MonoBehaviour {
         for (int i = 0;  i < keyString.Length;  i++) {
 
             if (billArrayIdx < stringForBillMatching.Length) {
-                // Compares keyString[0] for every i, so only single-character keys behave as
-                // expected.
-                if (stringForBillMatching[billArrayIdx] == keyString[0]) {
+                if (stringForBillMatching[billArrayIdx] == keyString[i]) {
                 SoundManager.instance.calculatorTypeSound (1.0f);
                 value += keyString[i];
                 amountLabel.GetComponent<Text> ().text = value;
@@ -133,6 +131,7 @@ public class ATMBillPayment : MonoBehaviour {
             // Pays only if at least one digit was accepted, so pressing Enter with an empty entry
             // does nothing.
             if (amountEntered) {
+                enterBtn.GetComponent<Button> ().enabled = false;
                 cashWithdrawn ();
             }
         }
@@ -178,6 +177,7 @@ public class ATMBillPayment : MonoBehaviour {
                 notEnoughAmount.SetActive(true);
                 StartCoroutine(setOfffInsufficientText(1.0f));
                 value = string.Empty;
+                billArrayIdx = 0;
                 amountLabel.GetComponent<Text>().text = value;
 
             }
@@ -207,6 +207,7 @@ public class ATMBillPayment : MonoBehaviour {
                 notEnoughAmount.SetActive(true);
                 StartCoroutine(setOfffInsufficientText(1.0f));
                 value = string.Empty;
+                billArrayIdx = 0;
                 amountLabel.GetComponent<Text>().text = value;
 
             }
@@ -244,13 +245,15 @@ public class ATMBillPayment : MonoBehaviour {
         doneBtn.SetActive (true);
     }
     /// <summary>
-    /// Removes only the displayed last character. billArrayIdx and amount keep their values, so
-    /// digit matching continues from where it was.
+    /// Removes the displayed last character and steps billArrayIdx back, so that digit is
+    /// matched again when it is typed.
     /// </summary>
     public void clearPressed () {
         SoundManager.instance.buttonsSound (1.0f);
-        if (!string.IsNullOrEmpty (value))
+        if (!string.IsNullOrEmpty (value)) {
             value = value.Remove (value.Length - 1);
+            billArrayIdx--;
+        }
         amountLabel.GetComponent<Text> ().text = value;
     }
 

@@ -145,33 +145,34 @@ public class ATMMachinesManager : MonoBehaviour
                 customer[servingMAchineNumber].CustomerOrders[i].SetActive(false);
 				x++;
             }
-            if(customer[servingMAchineNumber].isMale)
-            {
-                SoundManager.instance.maleHappySound(0.5f);
-            }
-            else
-            {
-                SoundManager.instance.femaleHappySound(0.5f);
-            }
             // This check runs inside the loop, so the customer leaves as soon as the third served
             // order is counted.
             if (x == 3)
             {
+                if(customer[servingMAchineNumber].isMale)
+                {
+                    SoundManager.instance.maleHappySound(0.5f);
+                }
+                else
+                {
+                    SoundManager.instance.femaleHappySound(0.5f);
+                }
                 customer[servingMAchineNumber].CharacterMenu.SetActive(false);
 				patienceBar[servingMAchineNumber].SetActive(false);
 				customer[servingMAchineNumber].playerAnimation.SetInteger("State", 1);
 				gameManger.giveRewardToCustomer(customer[servingMAchineNumber].rewardOfCustomer);
-                // The callback reads servingMAchineNumber when the 3-second move ends, not when it
-                // starts.
-                LeanTween.move(customer[servingMAchineNumber].gameObject, CustomerDestinationPosition.transform.position, 3f).setOnComplete(()=> {
+                // The callback keeps the machine it started with, since servingMAchineNumber may
+                // change before the 3-second move ends.
+                int leaving = servingMAchineNumber;
+                LeanTween.move(customer[leaving].gameObject, CustomerDestinationPosition.transform.position, 3f).setOnComplete(()=> {
                     // Resets scale, animation and position before customerServed, so this object
                     // can return as the next customer.
-                    customer[servingMAchineNumber].transform.localScale = new Vector3(0.4f, 0.4f, 0.4f);
-					customer[servingMAchineNumber].playerAnimation.SetInteger("State", 5);
-					customer[servingMAchineNumber].gameObject.SetActive(false);
-                    customer[servingMAchineNumber].gameObject.transform.position = CustomerStartPosition.position;
-					Debug.Log(servingMAchineNumber + "This PErson will Enter");
-                        customer[servingMAchineNumber].customerServed();
+                    customer[leaving].transform.localScale = new Vector3(0.4f, 0.4f, 0.4f);
+					customer[leaving].playerAnimation.SetInteger("State", 5);
+					customer[leaving].gameObject.SetActive(false);
+                    customer[leaving].gameObject.transform.position = CustomerStartPosition.position;
+					Debug.Log(leaving + "This PErson will Enter");
+                        customer[leaving].customerServed();
 
                 });
                 

@@ -79,9 +79,7 @@ public class ATMcashWithdraw : MonoBehaviour
 		{
 			if (billArrayIdx < stringForCashMatching.Length)
 			{
-				// Only characters[0] is compared while characters[i] is appended, so a key string
-				// longer than one character would append later characters unchecked.
-				if (stringForCashMatching[billArrayIdx] == characters[0])
+				if (stringForCashMatching[billArrayIdx] == characters[i])
 				{
 					// A limit of 9 digits keeps int.Parse within int range: 999,999,999 fits, but
 					// ten digits can exceed 2,147,483,647.
@@ -157,6 +155,7 @@ public class ATMcashWithdraw : MonoBehaviour
 			processingText.SetActive(false);
 			if (amountEntered)
 			{
+				enterBtn.GetComponent<Button>().enabled = false;
 				cashWithdrawn();
 			}
 		}
@@ -210,6 +209,7 @@ public class ATMcashWithdraw : MonoBehaviour
 				notEnoughAmount.SetActive(true);
 				StartCoroutine(setOfffInsufficientText(1));
 				value = string.Empty;
+				billArrayIdx = 0;
 				amountLabel.GetComponent<Text>().text = value;
 			}
 		}
@@ -235,6 +235,7 @@ public class ATMcashWithdraw : MonoBehaviour
 				notEnoughAmount.SetActive(true);
 				StartCoroutine(setOfffInsufficientText(1));
 				value = string.Empty;
+				billArrayIdx = 0;
 				amountLabel.GetComponent<Text>().text = value;
 			}
 		}
@@ -276,6 +277,7 @@ public class ATMcashWithdraw : MonoBehaviour
 		if (string.IsNullOrEmpty(value))
 			return;
 		value = value.Remove(value.Length - 1);
+		billArrayIdx--;
 		amountLabel.GetComponent<Text>().text = value;
 	}
 

@@ -75,9 +75,7 @@ public class ATMnumberScript : MonoBehaviour
 		{
 			if (charArrayIdex < stringForMatching.Length)
 			{
-				// Compares characters[0] but appends characters[i], the same pattern as the
-				// withdraw keypad.
-				if (stringForMatching[charArrayIdex] == characters[0])
+				if (stringForMatching[charArrayIdex] == characters[i])
 				{
 					SoundManager.instance.calculatorTypeSound(1);
 					value = value + characters[i];

@@ -29,7 +29,8 @@ public class BankCash : MonoBehaviour {
 	/// </summary>
 	public int balanceToReturn;          
 	/// <summary>
-	/// Count of customer notes taken so far; reset to 0 once all have been taken.
+	/// Count of customer notes taken so far; reset to 0 once all have been taken or the customer's
+	/// time runs out.
 	/// </summary>
 	public int isNoteGiven;              
 	/// <summary>
@@ -259,5 +260,6 @@ public class BankCash : MonoBehaviour {
 		}
 		// An empty array keeps a later Length check from touching destroyed objects.
 		currencyNotes = new GameObject[0];                           
+		isNoteGiven = 0;
 	}
 }

@@ -106,7 +106,7 @@ public class CardCatchScript : MonoBehaviour
 		{
 			if (charArrayIdex < stringForMatching.Length)
 			{
-				if (stringForMatching[charArrayIdex] == characters[0])
+				if (stringForMatching[charArrayIdex] == characters[i])
 				{
 
 					SoundManager.instance.calculatorTypeSound(1);

@@ -335,7 +335,7 @@ public class Customer : MonoBehaviour
 
         float ratioToDecreas = 0;
 
-        float halfTime = timer / 2;
+        float halfTime = Mathf.Floor(timer / 2);
 
         int voiceCounter = 0;
 
@@ -371,8 +371,8 @@ public class Customer : MonoBehaviour
 
             timer -= 1;
 
-            // Exact float equality only hits when timer minus whole seconds lands on half of it,
-            // so an odd start time such as 15 never halves the reward.
+            // halfTime is rounded down to a whole second, so an odd start time such as 15 halves
+            // the reward at 7.
             if (timer == halfTime)
             {
                 customerReward = customerReward / 2;

@@ -64,9 +64,8 @@ public class DragCurrency : MonoBehaviour, IPointerDownHandler, IPointerUpHandle
 		LeanTween.move (gameObject, basePosition.transform.position, 0.3f).setOnComplete (delegate() {
 			if (!isGaddi) {
 				gameObject.transform.GetComponent<Image> ().color = new Color (1.0f, 1.0f, 1.0f, 0.0f);
-				// sizeDelta is built from (hight, width) in that order, undoing the SetNativeSize
-				// applied on pick-up.
-				gameObject.transform.GetComponent<RectTransform> ().sizeDelta = new Vector2 (hight, width);
+				// Restores the size (width, hight), undoing the SetNativeSize applied on pick-up.
+				gameObject.transform.GetComponent<RectTransform> ().sizeDelta = new Vector2 (width, hight);
 				gameObject.transform.SetParent (oldParent.transform);
 			}
 			gameObject.transform.localScale = new Vector3 (1.0f, 1.0f, 1.0f);

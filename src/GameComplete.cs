@@ -42,10 +42,10 @@ public class GameComplete : MonoBehaviour
 		SoundManager.instance.levelCompleteSound (1.0f);
 		if (gameManager != null) {
 			// Stars are stored per level under levelStar plus the level number; whichever manager
-			// is set supplies that number.
-			PlayerPrefs.SetInt (GameConstants.levelStar + gameManager.levelNumber, stars);
+			// is set supplies that number. A replay keeps the better count.
+			PlayerPrefs.SetInt (GameConstants.levelStar + gameManager.levelNumber, Mathf.Max (stars, PlayerPrefs.GetInt (GameConstants.levelStar + gameManager.levelNumber, 0)));
 		} else {
-			PlayerPrefs.SetInt (GameConstants.levelStar + atmGameManager.levelNumber, stars);
+			PlayerPrefs.SetInt (GameConstants.levelStar + atmGameManager.levelNumber, Mathf.Max (stars, PlayerPrefs.GetInt (GameConstants.levelStar + atmGameManager.levelNumber, 0)));
 		}
 		levelCompleteDialogue.transform.parent.gameObject.SetActive (true);				
 		LeanTween.moveY (levelCompleteDialogue, newPosition.transform.position.y, 0.3f).setOnComplete (delegate() {
@@ -80,9 +80,9 @@ public class GameComplete : MonoBehaviour
 		SoundManager.instance.stopMusic ();
 		SoundManager.instance.levelFailSound (1.0f);
 		if (gameManager != null) {
-			PlayerPrefs.SetInt (GameConstants.levelStar + gameManager.levelNumber, 0);
+			PlayerPrefs.SetInt (GameConstants.levelStar + gameManager.levelNumber, PlayerPrefs.GetInt (GameConstants.levelStar + gameManager.levelNumber, 0));
 		} else {
-			PlayerPrefs.SetInt (GameConstants.levelStar + atmGameManager.levelNumber, 0);
+			PlayerPrefs.SetInt (GameConstants.levelStar + atmGameManager.levelNumber, PlayerPrefs.GetInt (GameConstants.levelStar + atmGameManager.levelNumber, 0));
 		}			
 		levelFailDialogue.transform.parent.gameObject.SetActive (true);				
 		LeanTween.moveY (levelFailDialogue, newPosition.transform.position.y, 0.3f).setOnComplete (delegate() {
@@ -221,6 +221,7 @@ public class GameComplete : MonoBehaviour
 	{		
 		ConsoliGSSUtills.logScreen("Level Skiped WatchVideo Button Clicked");
 		SoundManager.instance.buttonsSound(1.0f);
+		GameConstants.checkForWatchVideo = "SkipLevel";
 		isLevelFailed = 1;
 		ConsoliGSSUtills.showRewardedVideo ();
 	}

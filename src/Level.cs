@@ -61,8 +61,8 @@ public class Level : MonoBehaviour
 		}
 
 		text.GetComponent<Text> ().text = levelNumber.ToString ();
-		// Listener is added on every call, so calling this repeatedly on one object stacks
-		// selectLevel handlers.
+		// The listener from an earlier call is removed first, so one tap runs selectLevel once.
+		transform.GetComponent<Button> ().onClick.RemoveListener (selectLevel);
 		transform.GetComponent<Button> ().onClick.AddListener (selectLevel);
 	}
 

@@ -24,7 +24,7 @@ public class Machine : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Pressing any button that is still required counts, but the front entry is the one removed.
+	/// Pressing any button that is still required counts, and its entry is the one removed.
 	/// </summary>
 	public void clickOnButtonOfMachine (int number)
 	{		
@@ -32,7 +32,7 @@ public class Machine : MonoBehaviour
 			if (customerRequiredService [i] == number) {
 				SoundManager.instance.buttonsSound(1.0f);
 				gameManager.enablTick (customerRequiredService [i]);
-				customerRequiredService.RemoveAt (0);
+				customerRequiredService.RemoveAt (i);
 				runTutorial ();
 				break;
 			}

@@ -169,7 +169,9 @@ public class MainMenu : MonoBehaviour {
 	IEnumerator doOffObjects (GameObject button)
 	{
 		yield return new WaitForSeconds (0.3f);
-		button.SetActive (false);
+		// Settings reopened meanwhile keep their buttons.
+		if (!toggleSettings)
+			button.SetActive (false);
 	}
 
 	public void clickOnHomeButton ()
@@ -187,9 +189,9 @@ public class MainMenu : MonoBehaviour {
 
 	void Update ()
 	{
-		// GetKey fires every frame while Escape is held, so the dialogue and ad calls repeat for
-		// the whole press.
-		if (Input.GetKey (KeyCode.Escape)) {
+		// GetKeyDown fires once per press, so the dialogue and ad calls run once however long
+		// Escape is held.
+		if (Input.GetKeyDown (KeyCode.Escape)) {
 			SoundManager.instance.buttonsSound(1.0f);
 			ConsoliGSSUtills.logScreen ("Exit Ad Shown");
 			exitDialogue.transform.parent.gameObject.SetActive (true);

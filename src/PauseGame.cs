@@ -48,6 +48,8 @@ public class PauseGame : MonoBehaviour {
 
     public void doUnPauseGame(string text)
     {
+        // A slide-in still running is cancelled, so its callback cannot freeze time again.
+        LeanTween.cancel(pauseDialogue);
         // timeScale must go back to 1 first, or the close tween and scene load would stay frozen.
         Time.timeScale = 1;
         ConsoliGSSUtills.logScreen(text);

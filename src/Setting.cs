@@ -111,7 +111,9 @@ public class Setting : MonoBehaviour {
     IEnumerator doOffButtons(GameObject button)
     {
         yield return new WaitForSeconds(0.3f);
-        button.SetActive(false);
+        // Settings reopened meanwhile keep their buttons.
+        if (!statusSettings)
+            button.SetActive(false);
     }
 	// Update is called once per frame
 	void Update () {

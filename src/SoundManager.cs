@@ -71,6 +71,12 @@ public class SoundManager : MonoBehaviour
 		{
 			instance = this;
 		}
+		// A copy built by a later load of the same scene is removed, so only one plays.
+		else if (instance != this)
+		{
+			Destroy(gameObject);
+			return;
+		}
 		// Keeps this object alive across scene loads so music and the shared instance persist
 		// between scenes.
 		DontDestroyOnLoad(gameObject);
@@ -244,6 +250,7 @@ public class SoundManager : MonoBehaviour
         if(PlayerPrefs.GetInt(GameConstants.soundStatus,1) == 1)
         {
             int rand = Random.Range(0, femaleWaiting.Length);
+            soundAudioSource.PlayOneShot(femaleWaiting[rand], volume);
         }
     }
     public void femaleHappySound(float volume)

@@ -150,14 +150,15 @@ public class AtmTests : GameTest
         Play("tap Play", "wait 6.5");
         Assert.Equal(2, OrderAt(1));
         OpenOrder(1, 2);
-        int due = int.Parse(Text("DueAmount").Substring(2));
-        TypeDue();
-        Play("tap Enter", "wait 1");
+        string due = Text("DueAmount").Substring(2);
+        Play("type " + due.Substring(0, 2), "tap Clear", "type " + due.Substring(1), "wait 0.3");
+        Assert.Equal(due, Text("Amount"));
+        Play("tap Enter", "tap Enter", "wait 1");
         Assert.True(Visible("BillProcessing"));
         Assert.False(Visible("Done"));
         Play("wait 9.5");
         Assert.True(Visible("Thanks") && Visible("Receipt"));
-        Assert.Equal(90000 - due, PlayerPrefs.GetInt("CurrentCash"));
+        Assert.Equal(90000 - int.Parse(due), PlayerPrefs.GetInt("CurrentCash"));
         Played(1, Get<ATMCustomer>("Customer1"), 2);
     }
 
@@ -230,6 +231,10 @@ public class AtmTests : GameTest
         Assert.Equal(due.Substring(0, 1), Text("Amount"));
         Play("tap Clear", "tap Clear");
         Assert.Equal("", Text("Amount"));
+        TypeDue();
+        Assert.Equal(due, Text("Amount"));
+        Play("tap Enter", "wait 5.2");
+        Assert.Equal(50000 - int.Parse(due), PlayerPrefs.GetInt("CurrentCash"));
     }
 
     [Fact]
@@ -275,6 +280,10 @@ public class AtmTests : GameTest
         Play("wait 2", "tap Done");
         Assert.Equal(coins + 10, Coins);
         Assert.False(Visible("Bubble1"));
+        InsertCard(2);
+        Play("tap Enter", "wait 0.6", "tap Close", "wait 2.5");
+        Assert.False(Visible("Customer1"));
+        Assert.True(Visible("Customer2") && Visible("Bubble2"));
     }
 
     [Fact]

@@ -46,9 +46,31 @@ public class BankRuleTests : BankGame
         int owed = Owed();
         Play("drag Cash100 BankCash", "wait 0.4");
         Assert.Equal(owed, Owed());
+        DragCurrency refused = Any("Cash100").GetComponent<DragCurrency>();
+        Assert.Equal(new Vector2(refused.width, refused.hight), ((RectTransform)refused.transform).sizeDelta);
         Assert.Empty(BoardNotes());
         GiveChange();
         Assert.Equal(owed, BoardNotes().Sum());
+    }
+
+    [Fact]
+    public void CustomerTimedOutWhileNotesAreTakenLeavesNoCountForTheNext()
+    {
+        Level(2);
+        Play("tap Play");
+        Lobby(3);
+        Card();
+        string c = Customer();
+        Until(() => BoardNotes().Length > 1);
+        int n = BoardNotes().Length;
+        Play($"drag CustomerNote(Clone)#{n} Slot{BoardNotes()[n - 1]}");
+        Until(() => Customer() != c && Customer() != null, 100);
+        Card();
+        Until(() => BoardNotes().Length > 0);
+        for (; (n = BoardNotes().Length) > 1;) Play($"drag CustomerNote(Clone)#{n} Slot{BoardNotes()[n - 1]}");
+        Assert.False(Visible("Done"));
+        TakeNotes();
+        Assert.True(Visible("Done"));
     }
 
     [Fact]
@@ -74,7 +96,7 @@ public class BankRuleTests : BankGame
         Finish(Card());
         Until(() => Visible("LevelFailed"), 200);
         Assert.Equal("40", Text("CoinsText"));
-        Assert.Equal(0, Pref("StarsOfLevel1"));
+        Assert.Equal(2, Pref("StarsOfLevel1"));
     }
 
     [Fact]

@@ -281,6 +281,7 @@ public class BankTests : BankGame
         Assert.True(Visible("MainMenu"));
         Assert.False(Visible("Level1"));
         Assert.Equal(1, Time.timeScale);
+        Assert.Single(Engine.AllObjects(), o => o.name == "SoundManager");
     }
 
     [Fact]
