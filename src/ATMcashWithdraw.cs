@@ -173,7 +173,7 @@ public class ATMcashWithdraw : MonoBehaviour
 
 
 	/// <summary>
-	/// Withdraws this.amount from the balance kept in PlayerPrefs "CurrentCash". On success the
+	/// Withdraws the typed amount from the balance kept in PlayerPrefs "CurrentCash". On success the
 	/// card, animation and receipt sequence plays. Otherwise the entry is cleared and the
 	/// insufficient notice shows for one second.
 	/// </summary>
@@ -186,18 +186,16 @@ public class ATMcashWithdraw : MonoBehaviour
         // 50080, and withdrawing 500 leaves 49580.
         if (cash <= 100)
         {
-            int amount1 = PlayerPrefs.GetInt("CurrentCash", 0);
-            int tempSum = 50000;
-            int addNewAmount = amount1 + tempSum;
+            int savedCash = PlayerPrefs.GetInt("CurrentCash", 0);
+            int addedCash = 50000;
+            int addNewAmount = savedCash + addedCash;
             PlayerPrefs.SetInt("CurrentCash", addNewAmount);
 
-            int amount = PlayerPrefs.GetInt("CurrentCash", 0);
+            int balance = PlayerPrefs.GetInt("CurrentCash", 0);
             Debug.Log("New added Amount" + addNewAmount);
-            // The local amount shadows the field, so this.amount is the typed value and amount is
-            // the stored balance.
-            if (this.amount <= amount)
+            if (amount <= balance)
             {
-                int newAMount = amount - this.amount;
+                int newAMount = balance - amount;
                 PlayerPrefs.SetInt("CurrentCash", newAMount);
 				cashWithDrawAnim.SetActive (true);
                 smallCard.SetActive(true);
@@ -219,10 +217,10 @@ public class ATMcashWithdraw : MonoBehaviour
             // The stored balance is overwritten with this customer's balanceAmount, which is not
             // reduced here, so every withdrawal starts again from that figure.
             PlayerPrefs.SetInt("CurrentCash", player[machineNumber].balanceAmount);
-            int amount = PlayerPrefs.GetInt("CurrentCash", 0);
-            if (this.amount <= player[machineNumber].balanceAmount)
+            int balance = PlayerPrefs.GetInt("CurrentCash", 0);
+            if (amount <= player[machineNumber].balanceAmount)
 			{
-				int newAMount = amount - this.amount;
+				int newAMount = balance - amount;
 				PlayerPrefs.SetInt("CurrentCash", newAMount);
                 SoundManager.instance.cashOutSound(1);
 				cashWithDrawAnim.SetActive (true);

@@ -141,8 +141,8 @@ public class ATMnumberScript : MonoBehaviour
         {
             int amount = PlayerPrefs.GetInt("CurrentCash", 0);
             //update amount
-            int tempSum = 80000;
-            int addNewAmount = amount + tempSum;
+            int addedCash = 80000;
+            int addNewAmount = amount + addedCash;
             PlayerPrefs.SetInt("CurrentCash", addNewAmount);
 
             int newAmount = PlayerPrefs.GetInt("CurrentCash", 0);

@@ -49,17 +49,17 @@ public class CardCatchScript : MonoBehaviour
 	/// Only objects carrying DragCard count as the card, so other colliders neither set nor clear
 	/// the flag.
 	/// </summary>
-	public void OnTriggerEnter2D(Collider2D money)
+	public void OnTriggerEnter2D(Collider2D other)
 	{
-		if (money.GetComponent<DragCard>() != null)
+		if (other.GetComponent<DragCard>() != null)
 		{
 			isTriggerWithOtherObject = true;
 		}
 	}
-	public void OnTriggerExit2D(Collider2D money)
+	public void OnTriggerExit2D(Collider2D other)
 	{
 
-		if (money.GetComponent<DragCard>() != null)
+		if (other.GetComponent<DragCard>() != null)
 		{
 			isTriggerWithOtherObject = false;
 		}

@@ -49,7 +49,6 @@ public class GameManager : MonoBehaviour
     public int achievedCoins;
     public int numberForLoadOrder;
 
-    private static Action lv;
     private void Start()
     {
         SoundManager.instance.changeTrack(SoundManager.instance.gamePlayMusic[UnityEngine.Random.Range(0, SoundManager.instance.gamePlayMusic.Length)]);

@@ -41,14 +41,14 @@ public class Tutorial : MonoBehaviour {
         {
             hand.SetActive(true);
             hand.transform.position = position.transform.position;
-            startClicking1();
+            startClicking();
         }
     }
     /// <summary>
     /// Alternates the two hand sprites every 0.3 s forever; the dummy scale tween is only a timer
     /// and ends only in offTutorial.
     /// </summary>
-    void startClicking1()
+    void startClicking()
     {
         hand.GetComponent<Image>().sprite = handsImages[0];
         LeanTween.scale(dummy, Vector3.one, 0.3f).setOnComplete(() =>
@@ -56,7 +56,7 @@ public class Tutorial : MonoBehaviour {
             hand.GetComponent<Image>().sprite = handsImages[1];
             LeanTween.scale(dummy, Vector3.one, 0.3f).setOnComplete(() =>
             {
-                startClicking1();
+                startClicking();
             });
         });
     }
