@@ -40,7 +40,7 @@ public class ATMCardPin : MonoBehaviour
         // 1000 to 5999.
         pin = UnityEngine.Random.Range(1000, 6000).ToString();
         Debug.Log("pin is " + pin);
-        ATMPinCode.text = pin.ToString();
+        ATMPinCode.text = pin;
     }
     public void showEnterPinLabel()
     {

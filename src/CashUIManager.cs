@@ -94,12 +94,10 @@ public class CashUIManager : MonoBehaviour
 
     public void showTargetScreen()
     {
-        int c = gameManager.totalCustomers + 1;
-
         SoundManager.instance.popDownSound(1);
 
         targetCoins.text = gameManager.targetCoins.ToString();
-        targetCustomes.text = c.ToString();
+        targetCustomes.text = (gameManager.totalCustomers + 1).ToString();
         levelNumber.text = "Level No. " + gameManager.levelNumber.ToString();
         targetScreen.transform.parent.gameObject.SetActive(true);
         LeanTween.move(targetScreen, targetScreenPositions[0].transform.position, 0.3f);

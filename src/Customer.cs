@@ -134,8 +134,7 @@ public class Customer : MonoBehaviour
             {
                 // Utility bill is split evenly between the two bill kinds; enablTick treats both
                 // as service 2.
-                int temp = Random.Range(0, 2);
-                if (temp == 0)
+                if (Random.Range(0, 2) == 0)
                 {
                     customerServices.Add(GameConstants.utilityBills0);
                 }

@@ -69,19 +69,19 @@ public class RecieveCurrenceyFromCustomer : MonoBehaviour {
         {
             // Rounded to two places so float division like 37/20 gives 1.85 and the curr1 >= 1
             // test is stable.
-            float curr1 = (float)Math.Round(Convert.ToDouble(givenamount / currency[i]), 2, MidpointRounding.ToEven);
-            float remamount = (float)Math.Round(Convert.ToDouble(givenamount % currency[i]), 2, MidpointRounding.ToEven);
+            float curr1 = (float)Math.Round(givenamount / currency[i], 2, MidpointRounding.ToEven);
+            float remamount = (float)Math.Round(givenamount % currency[i], 2, MidpointRounding.ToEven);
             float quotient;
             if (curr1 >= 1)
             {
                 // Exact count of this note: for a bill of 37 and note 20, (37 - 17) / 20 = 1.
-                quotient = (float)Math.Round(Convert.ToDouble((givenamount - remamount) / currency[i]), 2, MidpointRounding.ToEven);
+                quotient = (float)Math.Round((givenamount - remamount) / currency[i], 2, MidpointRounding.ToEven);
                 for (int j = 0; j < quotient; j++)
                 {
-                    currencyBreakdown.Add((Convert.ToDouble(Math.Round(currency[i], 2, MidpointRounding.ToEven))));
+                    currencyBreakdown.Add(Math.Round(currency[i], 2, MidpointRounding.ToEven));
                 }
                 // Carries the remainder to the next smaller note; 37 gives 20, 10, 5, 2.
-                givenamount = (float)Math.Round(Convert.ToDouble(givenamount - (quotient * currency[i])), 2, MidpointRounding.ToEven);
+                givenamount = (float)Math.Round(givenamount - (quotient * currency[i]), 2, MidpointRounding.ToEven);
             }
         }
         return currencyBreakdown;
