@@ -3,7 +3,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>The ATM level (scene 1) played through the host: jobs A1 to A7 and the rules of issue 7.</summary>
+/// <summary>The ATM level (scene 1) played through the host: its jobs and the rules they rest on.</summary>
 public class AtmTests : GameTest
 {
     static readonly string[] Orders = { "CheckBalance", "CashWithdraw", "PayBill" };
@@ -50,7 +50,7 @@ public class AtmTests : GameTest
     }
 
     [Fact]
-    public void A1_TargetScreenThenPlayStartsClockAndCustomers()
+    public void TargetScreenThenPlayStartsClockAndCustomers()
     {
         Level(4, 3, 180);
         Assert.Equal(new[] { "Level No. 4", "4", "3", "180" }, new[] { "LevelNumber", "TotalCustomers", "TargetCustomers", "LevelTime" }.Select(Text));
@@ -69,7 +69,7 @@ public class AtmTests : GameTest
     }
 
     [Fact]
-    public void A2_CardAndPinOpenTheBigMachineWithTheOrder()
+    public void CardAndPinOpenTheBigMachineWithTheOrder()
     {
         Level(3, 2);
         Play("tap Play", "wait 6.5", "tap ATM2");
@@ -94,7 +94,7 @@ public class AtmTests : GameTest
     }
 
     [Fact]
-    public void A3_BalanceCheckShowsBalanceThenDoneTicksAndCustomerPays()
+    public void BalanceCheckShowsBalanceThenDoneTicksAndCustomerPays()
     {
         Level(4, 2);
         Play("tap Play", "wait 6.5");
@@ -127,7 +127,7 @@ public class AtmTests : GameTest
     }
 
     [Fact]
-    public void A4_CashWithdrawTakesTheAmountFromTheBalance()
+    public void CashWithdrawTakesTheAmountFromTheBalance()
     {
         Level(4, 2);
         Play("tap Play", "wait 6.5");
@@ -144,7 +144,7 @@ public class AtmTests : GameTest
     }
 
     [Fact]
-    public void A5_BillPaymentPaysTheBill()
+    public void BillPaymentPaysTheBill()
     {
         Level(4, 2);
         Play("tap Play", "wait 6.5");
@@ -163,7 +163,7 @@ public class AtmTests : GameTest
     }
 
     [Fact]
-    public void A6_TimedOutCustomerPaysNothingScreensResetAndNextComes()
+    public void TimedOutCustomerPaysNothingScreensResetAndNextComes()
     {
         Level(4, 2, 180, 10);
         Play("tap Play", "wait 6.5");
@@ -188,7 +188,7 @@ public class AtmTests : GameTest
     }
 
     [Fact]
-    public void A7_ClockRunningOutEndsTheLevelAndSendsCustomersAway()
+    public void ClockRunningOutEndsTheLevelAndSendsCustomersAway()
     {
         Level(3, 1, 10);
         Play("tap Play", "wait 9");

@@ -3,7 +3,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>The rules of the bank level that issue 6 lists, related cases grouped, played through the host.</summary>
+/// <summary>The rules of the bank level, related cases grouped, played through the host.</summary>
 public class BankRuleTests : BankGame
 {
     [Fact]

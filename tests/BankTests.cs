@@ -4,7 +4,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>The bank level's jobs (B1 to B11 of DESIGN.md) and its public calls, played through the host.</summary>
+/// <summary>The bank level's jobs and its public calls, played through the host.</summary>
 public class BankTests : BankGame
 {
     /// <summary>Every customer's saved balance set, so no balance is rolled.</summary>
@@ -12,7 +12,7 @@ public class BankTests : BankGame
         .SelectMany(i => new object[] { Names[i], balance, "IsBalanceGiveToCustomer" + i, 1 }).ToArray();
 
     [Fact]
-    public void B1_TargetScreenFromOrderThenPlayOpensDoor()
+    public void TargetScreenFromOrderThenPlayOpensDoor()
     {
         Start("LevelNumber2", 1);
         Play("wait 3", "tap Play", "wait 1", "tap Level2", "wait 4");
@@ -29,7 +29,7 @@ public class BankTests : BankGame
     }
 
     [Fact]
-    public void B2_LobbyTicketsSeatCustomersThenNextOpensCounter()
+    public void LobbyTicketsSeatCustomersThenNextOpensCounter()
     {
         Level(2);
         Play("tap Play");
@@ -60,7 +60,7 @@ public class BankTests : BankGame
     }
 
     [Fact]
-    public void B3_BalanceInquiryStampedReceiptAndBalanceSaved()
+    public void BalanceInquiryStampedReceiptAndBalanceSaved()
     {
         Level(1, Balances(1200));
         Play("tap Play");
@@ -84,7 +84,7 @@ public class BankTests : BankGame
     }
 
     [Fact]
-    public void B4_CheckCashChangeFromDrawerAndBundle_BalanceNeverUnder100()
+    public void CheckCashChangeFromDrawerAndBundle_BalanceNeverUnder100()
     {
         Level(1, Balances(120));
         Play("tap Play");
@@ -111,7 +111,7 @@ public class BankTests : BankGame
     }
 
     [Fact]
-    public void B5_BillsAndDepositNotesSortedGreedily()
+    public void BillsAndDepositNotesSortedGreedily()
     {
         Level(2, Balances(1200));
         Play("tap Play");
@@ -138,7 +138,7 @@ public class BankTests : BankGame
     }
 
     [Fact]
-    public void B6_ScannerUnlockedOnceThenCardScanned_StaysUnlockedAfterReload()
+    public void ScannerUnlockedOnceThenCardScanned_StaysUnlockedAfterReload()
     {
         Level(1, Balances(1200));
         Play("tap Play");
@@ -170,7 +170,7 @@ public class BankTests : BankGame
     }
 
     [Fact]
-    public void B7_RewardHalvesAtHalfTime_TimedOutCustomerPaysNothingAndToolsClose()
+    public void RewardHalvesAtHalfTime_TimedOutCustomerPaysNothingAndToolsClose()
     {
         Level(1);
         Play("tap Play");
@@ -197,7 +197,7 @@ public class BankTests : BankGame
     }
 
     [Fact]
-    public void B8_PowerUpsStopAndRefreshTimeForCoins_TooFewCoinsOpensShop()
+    public void PowerUpsStopAndRefreshTimeForCoins_TooFewCoinsOpensShop()
     {
         Level(1, "totalCoins", 30);
         Play("tap Play");
@@ -229,7 +229,7 @@ public class BankTests : BankGame
     }
 
     [Fact]
-    public void B9_LevelEndAboveTargetThreeStarsThenWatchAndNext()
+    public void LevelEndAboveTargetThreeStarsThenWatchAndNext()
     {
         Level(1);
         Play("tap Play");
@@ -261,7 +261,7 @@ public class BankTests : BankGame
     }
 
     [Fact]
-    public void B10_PauseFreezesResumeReleasesReplayAndHome()
+    public void PauseFreezesResumeReleasesReplayAndHome()
     {
         Level(1);
         Play("tap Play");
@@ -285,7 +285,7 @@ public class BankTests : BankGame
     }
 
     [Fact]
-    public void B11_InLevelSoundAndMusicToggles()
+    public void InLevelSoundAndMusicToggles()
     {
         Level(1);
         Play("tap Play", "tap Settings", "wait 0.4");
