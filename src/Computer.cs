@@ -81,32 +81,32 @@ public class Computer : MonoBehaviour {
 	/// Picks the result text per service; a name matching no constant starts nothing.
 	/// </summary>
 	public void giveCommandToComputerToVerify(string billOrCheckName,
-		int Currency) { 
+		int currency) { 
 		if (billOrCheckName == 
 			GameConstants.balanceIquiry) {        
 			                                 
 			StartCoroutine(showResult("Your Balance is " + 
-				balanceOfCustomer, billOrCheckName, Currency)); 
+				balanceOfCustomer, billOrCheckName, currency)); 
 		} else if (billOrCheckName ==                 
 			GameConstants.checkCash) {            
 			                                    
 			StartCoroutine(showResult("Succeed", billOrCheckName,
-				Currency));                          
+				currency));                          
 		} else if (billOrCheckName == 
 			GameConstants.utilityBills0) {            
 			                                        
 			StartCoroutine(showResult("succeed", billOrCheckName,
-				Currency));                         
+				currency));                         
 		} else if (billOrCheckName == 
 			GameConstants.utilityBills1) {            
 			                                          
 			StartCoroutine(showResult("Succeed", billOrCheckName,
-				Currency));                        
+				currency));                        
 		} else if (billOrCheckName == 
 			GameConstants.cashDeposit) {              
 			                                       
 			StartCoroutine(showResult("Succeed", billOrCheckName,
-				Currency));                         
+				currency));                         
 		}
 	}
 

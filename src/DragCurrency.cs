@@ -41,7 +41,7 @@ public class DragCurrency : MonoBehaviour, IPointerDownHandler, IPointerUpHandle
 	public void OnPointerUp (PointerEventData eventData)
 	{
 		if (isMoveAble) {
-			gameManager.itemDroped (gameObject.transform.gameObject);
+			gameManager.itemDroped (gameObject);
 		}
 	}
 
